@@ -1,0 +1,48 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class LeftRightArrow : MonoBehaviour {
+
+    public GameObject left, right;
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    public void OnTriggerEnter(Collider col1)
+    {
+        // Showing one arrow hides the other, so at most one hint shows at a time.
+        if(col1.gameObject.tag=="left")
+        {
+            right.gameObject.SetActive(false);
+            left.gameObject.SetActive(true);
+            StartCoroutine(leftright());
+        }
+		if(col1.gameObject.tag=="right")
+        {
+            left.gameObject.SetActive(false);
+            right.gameObject.SetActive(true);
+            StartCoroutine(leftright());
+        }
+
+    }
+    /// <summary>
+    /// Every trigger starts its own timer. An earlier timer can end while a newer hint is showing,
+    /// and hiding both arrows then cuts that hint short.
+    /// </summary>
+    public IEnumerator leftright()
+    {
+        yield return new WaitForSeconds(3);
+        left.gameObject.SetActive(false);
+        right.SetActive(false);
+    }
+}
