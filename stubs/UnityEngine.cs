@@ -12,8 +12,8 @@ namespace UnityEngine
 {
 	public class GameObject
 	{
-		internal static List<GameObject> scene = new List<GameObject>();
-		internal List<Component> components = new List<Component>();
+		internal static List<GameObject> scene = new();
+		internal List<Component> components = new();
 		public string name;
 		public string tag = "Untagged";
 		public bool activeSelf { get; private set; } = true;
@@ -74,7 +74,7 @@ namespace UnityEngine
 
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, int> ints = new Dictionary<string, int>();
+		static Dictionary<string, int> ints = new();
 
 		public static int GetInt(string key) => ints.GetValueOrDefault(key);
 
@@ -106,7 +106,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		static float time;
-		static List<(IEnumerator routine, float until)> waiting = new List<(IEnumerator, float)>();
+		static List<(IEnumerator routine, float until)> waiting = new();
 
 		// One frame: Start once, then Update, on every enabled script of an active object; then
 		// seconds x Time.timeScale of game time pass and each coroutine whose wait is over goes on.

@@ -6,11 +6,11 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The jobs of ../shared/JOBS.md, a screen a test, with the rules that they rest on. The engine's
-// stand-in holds static state, so these run one at a time in this one class.
+// A test for each job of ../shared/JOBS.md, with the rules it rests on. The engine's stand-in
+// holds static state, so these run one at a time in this one class.
 public class JobTests
 {
-	readonly StringWriter printed = new StringWriter();
+	readonly StringWriter printed = new();
 
 	public JobTests()
 	{
@@ -28,31 +28,56 @@ public class JobTests
 
 	static Collider Crossing(string tag) => new GameObject(tag) { tag = tag }.AddComponent<Collider>();
 
-	[Fact]
-	public void MainMenu()
+	static MainMenuScript MainMenu()
 	{
 		var menu = new GameObject("Menu").AddComponent<MainMenuScript>();
 		menu.loading = Hidden("Loading");
 		menu.ExitDia = Hidden("ExitDia");
 		menu.buttons = new[] { new GameObject("Race") };
-		PlayerPrefs.SetInt("Pause", 0);
+		return menu;
+	}
+
+	[Fact]
+	public void MainMenuShowsAnInterstitial()
+	{
+		MainMenu();
 		Engine.Frame();
+		Assert.Equal("cacheInterstitial MainMenu\nshowInterstitial MainMenu\n", printed.ToString());
+	}
+
+	[Fact]
+	public void RaceLoadsCarChoice()
+	{
+		var menu = MainMenu();
+		menu.RacButton();
+		Assert.True(menu.loading.activeSelf && Application.loadedLevel == 1);
+	}
+
+	[Fact]
+	public void MoreGamesAndRateUsOpenStorePages()
+	{
+		var menu = MainMenu();
 		menu.moreGames();
 		menu.RateUs();
+		Assert.Equal("OpenURL https://play.google.com/store/apps/developer?id=ExampleGameStudio\n"
+			+ "OpenURL https://play.google.com/store/apps/details?id=com.example.racing.game\n", printed.ToString());
+	}
+
+	[Fact]
+	public void ExitAsksThenNoGoesBackAndYesQuits()
+	{
+		var menu = MainMenu();
+		PlayerPrefs.SetInt("Pause", 0);
 		menu.Exit();
 		Assert.True(menu.ExitDia.activeSelf && !menu.buttons[0].activeSelf && PlayerPrefs.GetInt("Pause") == 1);
 		menu.exitNoButton();
 		Assert.True(!menu.ExitDia.activeSelf && menu.buttons[0].activeSelf);
 		menu.exitYesButton();
-		menu.RacButton();
-		Assert.True(menu.loading.activeSelf && Application.loadedLevel == 1);
-		Assert.Equal("cacheInterstitial MainMenu\nshowInterstitial MainMenu\n"
-			+ "OpenURL https://play.google.com/store/apps/developer?id=ExampleGameStudio\n"
-			+ "OpenURL https://play.google.com/store/apps/details?id=com.example.racing.game\nQuit\n", printed.ToString());
+		Assert.Equal("Quit\n", printed.ToString());
 	}
 
 	[Fact]
-	public void ModeSelection()
+	public void ModeSelectionLoadsEachMode()
 	{
 		var modes = new GameObject("Modes").AddComponent<ModeSelection>();
 		modes.Loading = Hidden("Loading");
@@ -86,7 +111,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void LevelSelection()
+	public void LevelSelectionOpensTheUnlockedLevels()
 	{
 		PlayerPrefs.SetInt("Level", 4);
 		PlayerPrefs.SetInt("GameOverAd", 0);
@@ -94,7 +119,21 @@ public class JobTests
 		Assert.Equal("o--", OpenLevels(0));
 		Assert.True(PlayerPrefs.GetInt("Level") == 1 && PlayerPrefs.GetInt("GameOverAd") == 1 && Time.timeScale == 1);
 		Assert.Equal("oo-", OpenLevels(5));
+	}
 
+	[Fact]
+	public void ChoosingALevelStoresItAndLoadsItsBuild()
+	{
+		var list = new GameObject("Levels").AddComponent<Exc_LevelSelection>();
+		list.loading = Hidden("Loading");
+		list.OpenLevelb(2);
+		list.OpenLevel(6);
+		Assert.True(PlayerPrefs.GetInt("Level") == 2 && list.loading.activeSelf && Application.loadedLevel == 6);
+	}
+
+	[Fact]
+	public void PagesTurnAndBackLoadsModeSelection()
+	{
 		var list = new GameObject("Levels").AddComponent<Exc_LevelSelection>();
 		list.Levelpage1 = new GameObject("Page1");
 		list.Levelpage2 = Hidden("Page2");
@@ -104,10 +143,6 @@ public class JobTests
 		Assert.True(list.Levelpage1.activeSelf && !list.Levelpage2.activeSelf);
 		list.ButtonBack();
 		Assert.Equal(2, Application.loadedLevel);
-		list.loading = Hidden("Loading");
-		list.OpenLevelb(2);
-		list.OpenLevel(6);
-		Assert.True(PlayerPrefs.GetInt("Level") == 2 && list.loading.activeSelf && Application.loadedLevel == 6);
 	}
 
 	static LapHandling Car(string tag)
@@ -119,7 +154,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void LapsAndResult()
+	public void LapsDecideTheResultByTag()
 	{
 		PlayerPrefs.SetInt("Success", 1);
 		PlayerPrefs.SetInt("failed", 1);
@@ -143,7 +178,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void FinishLine()
+	public void TheFinishLineStopsTheCameraOnTheLastLap()
 	{
 		var camera = new GameObject("RCCCamera").AddComponent<RCC_Camera>();
 		var line = new GameObject("FinishLine").AddComponent<FinishLine>();
@@ -173,7 +208,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void ResultDialogs()
+	public void AWinOrALossShowsItsDialog()
 	{
 		var ui = RaceScreen(7);
 		PlayerPrefs.SetInt("Success", 1);
@@ -194,7 +229,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void PauseResumeRestartHomeAndNext()
+	public void PauseStopsTimeAndResumeStartsIt()
 	{
 		var ui = RaceScreen(6);
 		PlayerPrefs.SetInt("Pause", 0);
@@ -202,6 +237,12 @@ public class JobTests
 		Assert.True(PlayerPrefs.GetInt("Pause") == 1 && Time.timeScale == 0 && ui.PauseDialogue.activeSelf);
 		ui.ResumeButton();
 		Assert.True(Time.timeScale == 1 && !ui.PauseDialogue.activeSelf);
+	}
+
+	[Fact]
+	public void RestartHomeAndNextLoadTheirBuilds()
+	{
+		var ui = RaceScreen(6);
 		Time.timeScale = 0;
 		ui.RestartButton();
 		Assert.True(Application.loadedLevel == 6 && Time.timeScale == 1);
@@ -213,7 +254,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void TurnHints()
+	public void ATurnHintShowsUntilThreeSecondsAfterACrossing()
 	{
 		var arrows = new GameObject("Car").AddComponent<LeftRightArrow>();
 		arrows.left = Hidden("Left");
