@@ -25,19 +25,20 @@ public class LeftRightArrow : MonoBehaviour {
         {
             right.gameObject.SetActive(false);
             left.gameObject.SetActive(true);
+            StopAllCoroutines();
             StartCoroutine(leftright());
         }
 		if(col1.gameObject.tag=="right")
         {
             left.gameObject.SetActive(false);
             right.gameObject.SetActive(true);
+            StopAllCoroutines();
             StartCoroutine(leftright());
         }
 
     }
     /// <summary>
-    /// Every trigger starts its own timer. An earlier timer can end while a newer hint is showing,
-    /// and hiding both arrows then cuts that hint short.
+    /// Hides both arrows 3 s after the last crossing: each crossing stops the earlier timer.
     /// </summary>
     public IEnumerator leftright()
     {

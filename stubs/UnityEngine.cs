@@ -58,7 +58,9 @@ namespace UnityEngine
 
 		public static void print(object message) => Debug.Log(message);
 
-		public void StartCoroutine(IEnumerator routine) => Engine.Resume(routine);
+		public void StartCoroutine(IEnumerator routine) => Engine.Resume(routine, this);
+
+		public void StopAllCoroutines() => Engine.waiting.RemoveAll(w => w.owner == this);
 	}
 
 	public class Collider : Component { }
@@ -106,7 +108,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		static float time;
-		static List<(IEnumerator routine, float until)> waiting = new();
+		internal static List<(IEnumerator routine, float until, MonoBehaviour owner)> waiting = new();
 
 		// One frame: Start once, then Update, on every enabled script of an active object; then
 		// seconds x Time.timeScale of game time pass and each coroutine whose wait is over goes on.
@@ -126,14 +128,14 @@ namespace UnityEngine
 			foreach (var wait in waiting.Where(w => w.until <= time).ToList())
 			{
 				waiting.Remove(wait);
-				Resume(wait.routine);
+				Resume(wait.routine, wait.owner);
 			}
 		}
 
-		internal static void Resume(IEnumerator routine)
+		internal static void Resume(IEnumerator routine, MonoBehaviour owner)
 		{
 			if (routine.MoveNext())
-				waiting.Add((routine, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
+				waiting.Add((routine, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0), owner));
 		}
 
 		internal static void Unload()

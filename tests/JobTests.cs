@@ -254,7 +254,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void ATurnHintShowsUntilThreeSecondsAfterACrossing()
+	public void ATurnHintShowsUntilThreeSecondsAfterTheLastCrossing()
 	{
 		var arrows = new GameObject("Car").AddComponent<LeftRightArrow>();
 		arrows.left = Hidden("Left");
@@ -263,8 +263,9 @@ public class JobTests
 		Engine.Frame(2);
 		Assert.True(arrows.left.activeSelf && !arrows.right.activeSelf);
 		arrows.OnTriggerEnter(Crossing("right"));
-		Assert.True(arrows.right.activeSelf && !arrows.left.activeSelf);
 		Engine.Frame(1);
+		Assert.True(arrows.right.activeSelf && !arrows.left.activeSelf);
+		Engine.Frame(2);
 		Assert.False(arrows.left.activeSelf || arrows.right.activeSelf);
 	}
 }
