@@ -23,15 +23,15 @@ public class LeftRightArrow : MonoBehaviour {
         // Showing one arrow hides the other, so at most one hint shows at a time.
         if(col1.gameObject.tag=="left")
         {
-            right.gameObject.SetActive(false);
-            left.gameObject.SetActive(true);
+            right.SetActive(false);
+            left.SetActive(true);
             StopAllCoroutines();
             StartCoroutine(leftright());
         }
 		if(col1.gameObject.tag=="right")
         {
-            left.gameObject.SetActive(false);
-            right.gameObject.SetActive(true);
+            left.SetActive(false);
+            right.SetActive(true);
             StopAllCoroutines();
             StartCoroutine(leftright());
         }
@@ -43,7 +43,7 @@ public class LeftRightArrow : MonoBehaviour {
     public IEnumerator leftright()
     {
         yield return new WaitForSeconds(3);
-        left.gameObject.SetActive(false);
+        left.SetActive(false);
         right.SetActive(false);
     }
 }
