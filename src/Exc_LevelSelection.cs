@@ -32,7 +32,7 @@ public class Exc_LevelSelection : MonoBehaviour {
             if (i <= unlockedLevels)
             {
                 levels[i].GetComponent<Image>().sprite = newImage;
-                levels[i].GetComponent<Button>().enabled = true;
+                levels[i].enabled = true;
             }
         }
     }
